@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Rennenia.BusinessLogic.Astrology.Chart;
-using Rennenia.BusinessLogic.Astrology.Enumeration;
+using Rennenia.BusinessLogic.Astrology.Panchanga.Enumeration;
 namespace Rennenia.BusinessLogic.Astrology.Panchanga
 {
    public class Hora

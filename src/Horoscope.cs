@@ -126,7 +126,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// <summary>
         /// House system code passed to Swiss Ephemeris. The constructor sets it to 'P'.
         /// </summary>
-        char SwephHouseSystem { get; set; }
+        internal char SwephHouseSystem { get; set; }
         double[] Cusps { get; set; }
 
         /// <summary>
@@ -485,20 +485,19 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// <param name="planetName">PlanetName</param>
         public ZodiacName LordHouseName(PlanetName planetName)
         {
-            // Every case resolves to index 0, so the result is always the first house.
             int tempPosition = 0;
             switch (planetName)
             {
                 case PlanetName.Sun: tempPosition = 0; break;
-                case PlanetName.Moon: tempPosition = 0; break;
-                case PlanetName.Mars: tempPosition = 0; break;
-                case PlanetName.Mercury: tempPosition = 0; break;
-                case PlanetName.Jupiter: tempPosition = 0; break;
-                case PlanetName.Venus: tempPosition = 0; break;
-                case PlanetName.Saturn: tempPosition = 0; break;
-                case PlanetName.Rahu: tempPosition = 0; break;
-                case PlanetName.Ketu: tempPosition = 0; break;
-                case PlanetName.Lagna: tempPosition = 0; break;
+                case PlanetName.Moon: tempPosition = 1; break;
+                case PlanetName.Mars: tempPosition = 2; break;
+                case PlanetName.Mercury: tempPosition = 3; break;
+                case PlanetName.Jupiter: tempPosition = 4; break;
+                case PlanetName.Venus: tempPosition = 5; break;
+                case PlanetName.Saturn: tempPosition = 6; break;
+                case PlanetName.Rahu: tempPosition = 7; break;
+                case PlanetName.Ketu: tempPosition = 8; break;
+                case PlanetName.Lagna: tempPosition = 9; break;
             }
             return this.HousePositionList[tempPosition].ToZodiacHouse().ZodiacValue;
         }

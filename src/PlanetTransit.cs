@@ -279,6 +279,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// <returns></returns>
         public string FindCurrentPlanetCode(Enumeration.PlanetName searchplanet, Horoscope HoroScope)
         {
+            InilizeAstroEngineSession();
             // This is the planet's sign right now; it also resets Horo to the current time.
             string s = GetCurrentPosition(searchplanet);
             var chart = new ChartInformations(HoroScope, m_astroEngineSession);
@@ -337,9 +338,10 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                 housenumber = housenumber * 30;
 
             transit.TransitPoint = new LongitudeCalculations(housenumber);
-            // Adds 1/216000 of a degree past the boundary. This puts the point inside the sign
-            // being entered, so ToZodiacHouse reports that sign rather than the one being left.
-            transit.TransitPoint = transit.TransitPoint.Add((double)1 / (60 * 60 * 60));
+            // Moves 1/216000 of a degree past the boundary the way the planet moves, backward for
+            // Rahu. This puts the point inside the sign being entered, so ToZodiacHouse reports
+            // that sign rather than the one being left.
+            transit.TransitPoint = transit.TransitPoint.Add((searchplanet == Enumeration.PlanetName.Rahu ? -1.0 : 1.0) / (60 * 60 * 60));
             TransitHouse = transit.TransitPoint.ToZodiacHouse();
             double foundUt = transit.StartSearch(searchplanet);
             TransitTime = Horo.UtToMoment(foundUt);
@@ -381,7 +383,10 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             }
             housenumber = housenumber * 30;
             transit.TransitPoint = new LongitudeCalculations(housenumber);
-            transit.TransitPoint = transit.TransitPoint.Add((double)1 / (60 * 60 * 60));
+            // 1/216000 of a degree past the boundary the way the planet moves, backward for the
+            // nodes, puts the point inside the sign being entered.
+            bool node = searchplanet == Enumeration.PlanetName.Rahu || searchplanet == Enumeration.PlanetName.Ketu;
+            transit.TransitPoint = transit.TransitPoint.Add((node ? -1.0 : 1.0) / (60 * 60 * 60));
             TransitHouse = transit.TransitPoint.ToZodiacHouse();
             double foundUtjd = transit.StartSearch(searchplanet);
             TransitTime = Horo.UtToMoment(foundUtjd);
@@ -550,9 +555,9 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             transittiming = GetNextPlanetTransit(Enumeration.PlanetName.Rahu);
             transitlist.Add(TransitData(Enumeration.PlanetName.Rahu, transittiming[0].TransitHouse, transittiming[0].TransitTime));
 
-            // Ketu is taken from Rahu's result: the same moment and the sign six ahead, which is
-            // the opposite sign.
-            transitlist.Add(TransitData(Enumeration.PlanetName.Ketu, transittiming[0].TransitHouse.Add(6), transittiming[0].TransitTime));
+            // Ketu is taken from Rahu's result: the same moment and the seventh sign counted from
+            // Rahu's, which is the opposite sign.
+            transitlist.Add(TransitData(Enumeration.PlanetName.Ketu, transittiming[0].TransitHouse.Add(7), transittiming[0].TransitTime));
 
             return transitlist;
         }

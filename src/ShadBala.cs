@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Rennenia.DataTransfer;
-using Rennenia.BusinessLogic.Astrology.Enumeration;
-using Rennenia.BusinessLogic.Utilities;
+using Rennenia.BusinessLogic.Astrology.Panchanga.Enumeration;
 
 
 namespace Rennenia.BusinessLogic.Astrology.Panchanga
@@ -189,7 +187,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         public Dictionary<PlanetName, double> CalcChestabala() {
             Dictionary<PlanetName, double> chestaBala = new Dictionary<PlanetName, double>();
 
-            double JD2000 = this._h.BirthInformations.BirthTime.Time + (5.066666666666666 - this._h.BirthInformations.TimeZone.ToDouble());
+            double JD2000 = this._h.BirthInformations.BirthTime.Time + (5.066666666666666 - this._h.BirthInformations.TimeZone.TimeToDouble());
             // time0 is whole days since the CalcEpoch base plus the adjusted birth hour as a
             // fraction of a day.
             double time0 =  CalcEpoch() + JD2000 / 24.0;

@@ -82,7 +82,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
 
             // This is the start of the birth major period, which lies before birth: birth plus
             // balance minus the full period. With birth 2001.164, balance 1.75 and Ke's 7 years,
-            // it is 1996.414.
+            // it is 1995.914.
             double temp = _birth + _remainder - _lordPeriod;
             for (startLevel = 0; startLevel <= 8; startLevel++)
             {

@@ -1,5 +1,3 @@
-using Rennenia.Utility;
-
 namespace Rennenia.BusinessLogic.Astrology.Panchanga
 {
     /// <summary>
