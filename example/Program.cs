@@ -60,9 +60,9 @@ public static class Program
         double[] positional = shadBala.TotalPositionalStrength();
         double[] dig = shadBala.TotalDigBala();
         double[] kala = shadBala.TotalKalaBalaTillHora();
-        Console.WriteLine("Shad Bala (positional + directional + temporal):");
+        Console.WriteLine("Shad Bala: positional, directional, temporal");
         for (int i = 0; i < 7; i++)
-            Console.WriteLine("  {0,-8} {1,7:F2}", (PlanetName)i, positional[i] + dig[i] + kala[i]);
+            Console.WriteLine("  {0,-8} {1,7:F2} {2,7:F2} {3,7:F2}", (PlanetName)i, positional[i], dig[i], kala[i]);
 
         Console.WriteLine("Next sign entries:");
         foreach (PlanetTransit transit in new PlanetTransit(h).GetPlanetTransit())

@@ -39,7 +39,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             for (int i = 0; i < MaxSteps; i++)
             {
                 double endDifference = Transit.Difference(ut + Step, target, lon);
-                if ((startDifference < 0) != (endDifference < 0) && System.Math.Abs(endDifference - startDifference) < 90)
+                if (Transit.Crosses(startDifference, endDifference))
                 {
                     return transit.LinearSearchBinary(ut, ut + Step, target, lon);
                 }

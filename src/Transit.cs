@@ -20,9 +20,11 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         private const double Precision = 1e-9;
 
         /// <summary>
-        /// Interval in days over which LinearSearch measures the rate of change.
+        /// LinearSearch steps half a day at a time, up to the nodes' whole cycle of 6798 days on
+        /// either side.
         /// </summary>
-        private const double RateStep = 0.01;
+        private const double SearchStep = 0.5;
+        private const int MaxSearchSteps = 13600;
 
         private Horoscope Horo { get; set; }
 
@@ -153,28 +155,35 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
 
         /// <summary>
         /// The moment nearest to approxUt, before or after it, at which func reaches the target,
-        /// whichever way the longitude moves: Newton steps on the measured rate, then bisection.
+        /// whichever way the longitude moves: steps of half a day outward from approxUt on both
+        /// sides until one holds a crossing, then bisection. The longitude must move less than 90
+        /// degrees in half a day, as every body but the ascendant does.
         /// </summary>
         public double LinearSearch(double approxUt, LongitudeCalculations target, ReturnLon func)
         {
-            double ut = approxUt;
-            bool forward = true;
-            for (int i = 0; i < 50; i++)
+            double earlier = Difference(approxUt, target, func);
+            double later = earlier;
+            for (int i = 1; i <= MaxSearchSteps; i++)
             {
-                double rate = Signed(func(ut + RateStep, ref forward).Sub(func(ut, ref forward))) / RateStep;
-                if (rate == 0)
-                    break;
-                double step = -Difference(ut, target, func) / rate;
-                ut += step;
-                if (Math.Abs(step) < Precision)
-                    break;
+                double afterStep = Difference(approxUt + i * SearchStep, target, func);
+                if (Crosses(later, afterStep))
+                    return LinearSearchBinary(approxUt + (i - 1) * SearchStep, approxUt + i * SearchStep, target, func);
+                double beforeStep = Difference(approxUt - i * SearchStep, target, func);
+                if (Crosses(beforeStep, earlier))
+                    return LinearSearchBinary(approxUt - i * SearchStep, approxUt - (i - 1) * SearchStep, target, func);
+                later = afterStep;
+                earlier = beforeStep;
             }
-            double width = Precision;
-            while (width < 100 && (Difference(ut - width, target, func) < 0) == (Difference(ut + width, target, func) < 0))
-            {
-                width *= 2;
-            }
-            return LinearSearchBinary(ut - width, ut + width, target, func);
+            return approxUt;
+        }
+
+        /// <summary>
+        /// Whether the distance past the target changes sign between two nearby moments: a
+        /// crossing of the target, not of the opposite point, where the distance jumps by 360.
+        /// </summary>
+        internal static bool Crosses(double from, double to)
+        {
+            return (from < 0) != (to < 0) && Math.Abs(to - from) < 90;
         }
 
         /// <summary>

@@ -79,6 +79,19 @@ namespace Rennenia.Panchanga.Tests
         }
 
         [Fact]
+        public void TrueNodeFollowsTheSettings()
+        {
+            Horoscope h = Charts.Birth();
+            h.Settings.NodeType = NodesType.True;
+
+            PlanetTransit rahu = new PlanetTransit(h).GetNextPlanetTransitCurrent(PlanetName.Rahu)[0];
+
+            // swetest -pt: the true node reaches 270 at 22:05:45 UT on 12 April 1991.
+            Assert.Equal(ZodiacName.Sag, rahu.TransitHouse.ZodiacValue);
+            Charts.Near(new DateTime(1991, 4, 13, 3, 35, 45), rahu.TransitTime.ToDateTime(), 60);
+        }
+
+        [Fact]
         public void LinearSearchFindsTheNearestCrossingEitherWay()
         {
             Horoscope h = Charts.Birth();
