@@ -27,9 +27,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             get { return _longitudeValue; }
             set
             {
-                value %= 360;
-                if (value < 0)
-                    value += 360;
+                value = PlanetPosition.NormalizeExcLower(0, 360, value);
                 // Adding 360 to a tiny negative value can round up to 360 itself.
                 _longitudeValue = value < 360 ? value : 0;
             }
