@@ -76,23 +76,10 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         private void GetKarana()
         {
             Transit t = new Transit(Horo);
-            // Samples are taken half a day apart because a karana lasts roughly that long, so each
-            // sample usually lands in the next one.
             Karana kareana1 = t.LongitudeOfTithi(Horo.UniversalTOBUTJD).ToKarana();
-            Karana kareana2 = t.LongitudeOfTithi((Horo.UniversalTOBUTJD + 0.5)).ToKarana();
-            Karana kareana3 = t.LongitudeOfTithi((Horo.UniversalTOBUTJD + 1)).ToKarana();
-            // If the half-day sample is still in the same karana, a sample one day ahead is used
-            // to reach the following one.
-            if (kareana1.KaranaName == kareana2.KaranaName)
-            {
-                kareana2 = t.LongitudeOfTithi((Horo.UniversalTOBUTJD + 1)).ToKarana();
-            }
-
-            // If the third sample matches the second, it moves to a day and a half ahead.
-            if (kareana2.KaranaName == kareana3.KaranaName)
-            {
-                kareana3 = t.LongitudeOfTithi((Horo.UniversalTOBUTJD + 1.5)).ToKarana();
-            }
+            // The next two karanas follow in the numbered order, 60 wrapping to 1.
+            Karana kareana2 = new Karana((KaranaName)((int)kareana1.KaranaName % 60 + 1));
+            Karana kareana3 = new Karana((KaranaName)((int)kareana2.KaranaName % 60 + 1));
 
             // Each search starts at the previous end time, so the three end times come out in
             // order.

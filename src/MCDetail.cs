@@ -134,38 +134,41 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         public bool CheckCombust(int planetNum)
         {
             bool isRetro;
-            // Compares the Sun's longitude minus the planet's with a fixed orb: Mars 17, Mercury
-            // 14, Jupiter 14, Venus 8, Saturn 15 degrees. The Moon, nodes and ascendant are never
-            // combust here.
+            // Compares the planet's distance from the Sun, on either side, with a fixed orb: Mars
+            // 17, Mercury 14, Jupiter 14, Venus 8, Saturn 15 degrees. The Moon, nodes and
+            // ascendant are never combust here.
+            double distance = planetNum < 2 || planetNum > 6 ? 0 : _h.HousePositionList[0].Sub(_h.HousePositionList[planetNum]).LongitudeValue;
+            if (distance > 180)
+                distance = 360 - distance;
             switch (planetNum)
             {
                 case 2: /* Mars to Sun */
-                    if (_h.HousePositionList[0].Sub(_h.HousePositionList[2]).LongitudeValue <= 17)
+                    if (distance <= 17)
                         return true;
                     break;
 
                 case 3: /* Mercury to Sun */
                     isRetro = _h.RetrogationPlanetList.Contains((Enumeration.PlanetName)planetNum);
-                    if (_h.HousePositionList[0].Sub(_h.HousePositionList[3]).LongitudeValue <= 12)
+                    if (distance <= 12)
                         if (isRetro) return true;
 
-                    if (_h.HousePositionList[0].Sub(_h.HousePositionList[3]).LongitudeValue <= 14)
+                    if (distance <= 14)
                         return true;
 
                     break;
 
                 case 4: /* Jupiter to Sun */
-                    if (_h.HousePositionList[0].Sub(_h.HousePositionList[4]).LongitudeValue <= 14)
+                    if (distance <= 14)
                         return true;
                     break;
 
                 case 5: /* Venus to Sun */
-                    if (_h.HousePositionList[0].Sub(_h.HousePositionList[5]).LongitudeValue <= 8)
+                    if (distance <= 8)
                         return true;
                     break;
 
                 case 6: /* Saturn to Sun */
-                    if (_h.HousePositionList[0].Sub(_h.HousePositionList[6]).LongitudeValue <= 15)
+                    if (distance <= 15)
                         return true;
                     break;
             }

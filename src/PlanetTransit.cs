@@ -411,11 +411,14 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             ListTransit = new List<PlanetTransit>();
 
             InilizeAstroEngineSession();
-            // Sno is the sign's position. The sign before it is Sno - 1 cast to ZodiacName, so the
-            // enum values must follow Sno numbering, and Sno 1 wraps to Pis.
+            // Sno is the sign's position. The sign left is Sno - 1 cast to ZodiacName, so the
+            // enum values must follow Sno numbering, and Sno 1 wraps to Pis; Rahu and Ketu move
+            // backward and leave Sno + 1, with Sno 12 wrapping to Ari.
             IList<Data.DataTransfer.ZodiacLord> zodiacHouseList = m_provider.FindRollingPlanet(transitList[0].TransitHouse.ToString(), m_astroEngineSession);
 
-            if (zodiacHouseList[0].Sno != 1)
+            if (searchplanet == Enumeration.PlanetName.Rahu || searchplanet == Enumeration.PlanetName.Ketu)
+                m_previoushouse = zodiacHouseList[0].Sno != 12 ? (Enumeration.ZodiacName)zodiacHouseList[0].Sno + 1 : Enumeration.ZodiacName.Ari;
+            else if (zodiacHouseList[0].Sno != 1)
                 m_previoushouse = (Enumeration.ZodiacName)zodiacHouseList[0].Sno - 1;
             else
                 m_previoushouse = Enumeration.ZodiacName.Pis;

@@ -646,11 +646,12 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
 
         private int FindWinner(PlanetName paramPlanet1, PlanetName paramPlanet2)
         {
-            // d1 is the first planet's longitude minus the second's. A difference from -1 to 0
-            // degrees makes the first planet the winner, and one above 0 up to 1 makes the second
-            // the winner. Pairs farther apart return 0, the Sun's index, which the caller reads as
-            // no war.
+            // d1 is the first planet's longitude minus the second's, brought into (-180, 180]. A
+            // difference from -1 to 0 degrees makes the first planet the winner, and one above 0
+            // up to 1 makes the second the winner. Pairs farther apart return 0, the Sun's index,
+            // which the caller reads as no war.
             double d1 = this._h.HousePositionList[(int) paramPlanet1].Sub(this._h.HousePositionList[(int) paramPlanet2]).LongitudeValue;
+            if (d1 > 180) d1 -= 360;
             int num = 0;
             if (d1 >= -1.0 && d1 <= 0.0)
                 num = (int)paramPlanet1;

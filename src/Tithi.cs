@@ -94,26 +94,10 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         private void GetTithi()
         {
             Transit transit = new Transit(Horo);
-            // The three tithis are sampled one day apart; a tithi can last longer than a day, so a
-            // later sample may still name the same tithi.
             Tithi tithiToday = transit.LongitudeOfTithi(Horo.UniversalTOBUTJD).ToTithi();
-            Tithi tithiTomorrow = transit.LongitudeOfTithi(Horo.UniversalTOBUTJD + 1).ToTithi();
-
-            Tithi tithiDayNext = transit.LongitudeOfTithi(Horo.UniversalTOBUTJD + 2).ToTithi();
-
-            // Original code had a problem: it did not always return the correct result.
-            // For example, for a Horo with tithi = 5 at transit.LongitudeOfTithi(horo.UniversalTOBUTJD),
-            // the previous code returned a tithi of 6 (at that point,
-            // transit.LongitudeOfTithi(horo.UniversalTOBUTJD + 1) was 7 and .... + 2 was 8).
-            // So we'll go through the pain of 2 extra transit calculations to fix this.
-            if (tithiToday.TithiName == tithiTomorrow.TithiName)
-            {
-                tithiTomorrow = transit.LongitudeOfTithi(Horo.UniversalTOBUTJD + 2).ToTithi();
-            }
-            if (tithiTomorrow.TithiName == tithiDayNext.TithiName)
-            {
-                tithiDayNext = transit.LongitudeOfTithi(Horo.UniversalTOBUTJD + 3).ToTithi();
-            }
+            // The next two tithis follow in the enum's order, 30 wrapping to 1.
+            Tithi tithiTomorrow = new Tithi((Enumeration.TiThiName)((int)tithiToday.TithiName % 30 + 1));
+            Tithi tithiDayNext = new Tithi((Enumeration.TiThiName)((int)tithiTomorrow.TithiName % 30 + 1));
 
             // Each search starts at the previous end time, so the three ends are chained in order;
             // the current one must be found first.

@@ -95,20 +95,10 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         {
             Transit transit = new Transit(Horo);
             Nakshatra nakshtra = new Nakshatra(Horo);
-            // Yogas are sampled at the chart time and at one and two units later. The two checks
-            // below only compare neighbouring samples.
             Yoga Yoga = transit.LongitudeOfSunMoonYoga(Horo.UniversalTOBUTJD).ToSunMoonYoga();
-            Yoga nextYoga = transit.LongitudeOfSunMoonYoga(Horo.UniversalTOBUTJD + 1).ToSunMoonYoga();
-            Yoga nextToNextYoga = transit.LongitudeOfSunMoonYoga(Horo.UniversalTOBUTJD + 2).ToSunMoonYoga();
-
-            // When the one-unit sample still shows the current yoga, the two-unit sample is taken
-            // instead. nextToNextYoga is not resampled here.
-            if (Yoga.YogaName == nextYoga.YogaName)
-                nextYoga = transit.LongitudeOfSunMoonYoga(Horo.UniversalTOBUTJD + 2).ToSunMoonYoga();
-            // This check must come after the one above so it compares against the possibly
-            // replaced nextYoga. On a repeat, the third yoga is taken from the three-unit sample.
-            if (nextYoga.YogaName == nextToNextYoga.YogaName)
-                nextToNextYoga = transit.LongitudeOfSunMoonYoga(Horo.UniversalTOBUTJD + 3).ToSunMoonYoga();
+            // The next two yogas follow in the enum's order, 27 wrapping to 1.
+            Yoga nextYoga = new Yoga((Enumeration.YogaName)((int)Yoga.YogaName % 27 + 1));
+            Yoga nextToNextYoga = new Yoga((Enumeration.YogaName)((int)nextYoga.YogaName % 27 + 1));
 
             // The three searches are chained. Each starts from the end time found for the one
             // before, so they must run in this order.

@@ -31,11 +31,11 @@ namespace Rennenia.Panchanga.Tests
             var detail = new MCDetail(Charts.Bangalore(2024, 2, 28, 12, 0, 0));
 
             Assert.True(detail.CheckCombust(3));
-            // Saturn is half a degree ahead of the Sun: the orb is counted behind the Sun only.
-            Assert.False(detail.CheckCombust(6));
+            // Saturn is half a degree ahead of the Sun: the orb counts on either side.
+            Assert.True(detail.CheckCombust(6));
             Assert.False(detail.CheckCombust(1));
             Assert.Contains("Me11", detail.GetMcDetails());
-            Assert.Contains("Saa11", detail.GetMcDetails());
+            Assert.Contains("Sa11", detail.GetMcDetails());
         }
     }
 }

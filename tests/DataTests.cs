@@ -135,6 +135,22 @@ namespace Rennenia.Panchanga.Tests
         }
 
         [Fact]
+        public void NodesFirstSpanIsTheSignTheyLeaveBackward()
+        {
+            var start = new Moment(2025, 1, 1, 0, 0, 0);
+
+            List<PlanetTransit> spans = new PlanetTransit(Charts.Birth())
+                .CalculateNoOfPlanetTransit(PlanetName.Rahu, start, new Moment(2026, 12, 1, 0, 0, 0));
+
+            // swetest -sid1 -pm: the mean node is at 337.291 (Pisces) on 1 January 2025 and
+            // reaches 330 at 14:04:35 UT on 18 May 2025; it enters Capricorn only after 1 December
+            // 2026 (300.250 then).
+            Assert.Equal(new[] { ZodiacName.Pis, ZodiacName.Aqu }, spans.Select(s => s.TransitHouse.ZodiacValue));
+            Assert.Equal(start.ToDateTime(), spans[0].TransitTime.ToDateTime());
+            Charts.Near(new DateTime(2025, 5, 18, 19, 34, 35), spans[0].EndTransitTime.ToDateTime(), 120);
+        }
+
+        [Fact]
         public void TransitCodeCountsSignsFromTheNatalMoon()
         {
             Horoscope natal = Charts.Birth();

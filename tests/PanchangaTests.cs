@@ -73,6 +73,39 @@ namespace Rennenia.Panchanga.Tests
         }
 
         [Fact]
+        public void NextNamesFollowInOrderWithoutSkippingAShortOne()
+        {
+            // 1 January 2025, 03:00 local (swetest -sid1): Moon minus Sun 11.807, so the first
+            // tithi and its second karana end within the hour and none of the next is skipped.
+            Horoscope early = Charts.Bangalore(2025, 1, 1, 3, 0, 0);
+            var tithi = new Tithi(early);
+            var karana = new Karana(early);
+            Assert.Equal(new[] { TiThiName.ShuklaPratipada, TiThiName.ShuklaDvitiya, TiThiName.ShuklaTritiya },
+                new[] { tithi.TithiName, tithi.NextTithiName, tithi.NextToNextTithiName });
+            Assert.Equal(24, Angles(tithi.NextTithiEnd)[0], 0.01);
+            Assert.Equal(new[] { KaranaName.Bava, KaranaName.Balava, KaranaName.Kaulava },
+                new[] { karana.KaranaName, karana.NextKaranaName, karana.NextToNextKaranaName });
+            Assert.Equal(18, Angles(karana.NextKaranaEnd)[0], 0.01);
+
+            // 15:00 local: Sun plus Moon 172.055, in Vyaghata, the thirteenth yoga.
+            var yoga = new Yoga(Charts.Bangalore(2025, 1, 1, 15, 0, 0));
+            Assert.Equal(new[] { YogaName.Vyaghata, YogaName.Harshana, YogaName.Vajra },
+                new[] { yoga.YogaName, yoga.NextYogaName, yoga.NextToNextYogaName });
+            Assert.Equal(14 * 360.0 / 27, Angles(yoga.NextYogaEnd)[1], 0.01);
+
+            // 29 January 2025, 14:00 local: Moon minus Sun 357.794, the last tithi and karana; the
+            // count starts again from the first.
+            Horoscope newMoon = Charts.Bangalore(2025, 1, 29, 14, 0, 0);
+            tithi = new Tithi(newMoon);
+            karana = new Karana(newMoon);
+            Assert.Equal(new[] { TiThiName.Amavasya, TiThiName.ShuklaPratipada, TiThiName.ShuklaDvitiya },
+                new[] { tithi.TithiName, tithi.NextTithiName, tithi.NextToNextTithiName });
+            Assert.Equal(new[] { KaranaName.Naga, KaranaName.Kimstughna, KaranaName.Bava },
+                new[] { karana.KaranaName, karana.NextKaranaName, karana.NextToNextKaranaName });
+            Assert.Equal(12, Angles(tithi.NextTithiEnd)[0], 0.01);
+        }
+
+        [Fact]
         public void DinYogaFollowsTheMoonsNakshatraAndTheWeekday()
         {
             // A Tuesday with the Moon in Uttara Ashadha; a Thursday (this chart) with the Moon in

@@ -92,5 +92,19 @@ namespace Rennenia.Panchanga.Tests
             // No two planets lie within a degree of each other, so there is no planetary war.
             Assert.All(bala.CalcYuddhaBala().Values, v => Assert.Equal(0, v));
         }
+
+        [Fact]
+        public void ThePlanetBehindWinsAPlanetaryWarWhicheverComesFirst()
+        {
+            // 2 March 2023, 12:00 local (swetest -sid1): Jupiter 347.976 a little behind Venus
+            // 348.014, Mercury 304.665 half a degree behind Saturn 305.194.
+            Dictionary<PlanetName, double> war = new ShadBala(Charts.Bangalore(2023, 3, 2, 12, 0, 0)).CalcYuddhaBala();
+
+            Assert.True(war[PlanetName.Jupiter] > 0);
+            Assert.Equal(-war[PlanetName.Jupiter], war[PlanetName.Venus]);
+            Assert.True(war[PlanetName.Mercury] > 0);
+            Assert.Equal(-war[PlanetName.Mercury], war[PlanetName.Saturn]);
+            Assert.Equal(0, war[PlanetName.Mars]);
+        }
     }
 }
