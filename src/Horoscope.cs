@@ -168,9 +168,9 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             DateTime time = localDate.AddHours(-BirthInformations.TimeZone.TimeToDouble());
             this.UniversalTOBUTJD = Sweph.swe_julday(time.Year, time.Month, time.Day, time.TimeOfDay.TotalHours);
             string path = System.IO.Path.GetDirectoryName(
-                        System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+                        System.Reflection.Assembly.GetExecutingAssembly().Location);
             // The ephemeris path must be set before any rise/set or position call that follows.
-            string filePath = path + "\\Sweph\\ephe\\";
+            string filePath = System.IO.Path.Combine(path, "Sweph", "ephe");
             Sweph.swe_set_ephe_path(filePath);
             double sunriseSetUTJD = 0;
 
@@ -276,7 +276,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             }
             else
             {
-                this.WeekdayAstrological = (Weekday)Sweph.swe_day_of_week(this.SunriseTimeUT - 1);
+                this.WeekdayAstrological = (Weekday)Sweph.swe_day_of_week(this.SunriseTimeUT + BirthInformations.TimeZone.TimeToDouble() / 24.0 - 1);
             }
             // Replaces the Sunrise and Sunset ticks set in PopulateVitalInfo with these ShadBala
             // values.
@@ -462,6 +462,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         public void OnChanged()
         {
             this.PopulateVitalInfo();
+            this.PopulateSunrisetShadBalaCache();
         }
 
         /// <summary>

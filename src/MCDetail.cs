@@ -135,8 +135,8 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         {
             bool isRetro;
             // Compares the planet's distance from the Sun, on either side, with a fixed orb: Mars
-            // 17, Mercury 14, Jupiter 14, Venus 8, Saturn 15 degrees. The Moon, nodes and
-            // ascendant are never combust here.
+            // 17, Mercury 14 (12 when retrograde), Jupiter 14, Venus 8, Saturn 15 degrees. The
+            // Moon, nodes and ascendant are never combust here.
             double distance = planetNum < 2 || planetNum > 6 ? 0 : _h.HousePositionList[0].Sub(_h.HousePositionList[planetNum]).LongitudeValue;
             if (distance > 180)
                 distance = 360 - distance;
@@ -152,7 +152,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                     if (distance <= 12)
                         if (isRetro) return true;
 
-                    if (distance <= 14)
+                    if (distance <= 14 && !isRetro)
                         return true;
 
                     break;

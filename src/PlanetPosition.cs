@@ -202,8 +202,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
 
             housePositionListCount = horo.HouseNameList.Count;
             // Ketu is left out here and appended later from Rahu's opposite point. The limit of 10
-            // keeps a horoscope that is calculated again from growing its lists past the
-            // Sun–Saturn, Rahu, Ketu, ascendant layout.
+            // keeps the lists to the Sun–Saturn, Rahu, Ketu, ascendant layout.
             if (pplanetName != Enumeration.PlanetName.Ketu && housePositionListCount < 10)
             {
                 horo.HouseNameList.Add(pplanetName);
@@ -223,6 +222,13 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         public static List<PlanetPosition> CalculatePlanetPositions(Horoscope horo, double sunrise)
         {
             List<PlanetPosition> planetPositions = new List<PlanetPosition>(20);
+            // A horoscope calculated again (OnChanged) refills its lists, so none keeps an entry
+            // from the settings before or lists a retrograde planet twice.
+            horo.HouseNameList.Clear();
+            horo.HousePositionList.Clear();
+            horo.NakshatraList.Clear();
+            horo.NakshatraPadaList.Clear();
+            horo.RetrogationPlanetList.Clear();
 
             /* Make sure node calculation type is set */
             int nodetype = Sweph.SE_MEAN_NODE;

@@ -323,10 +323,11 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             num = num.Remove(3);
             int housenumber = ZodiacHouse.ZodiacHouseNumber(num);
 
-            // Rahu moves backward through the signs, so its next boundary is the start of its
-            // current sign. Sign n gives (n-1)*30 degrees, and n=1 wraps to 12 so the target is
-            // 360 rather than 0.
-            if (searchplanet == Enumeration.PlanetName.Rahu)//Decrement the rahu position one zodiac and calculate the next transit
+            // Rahu and Ketu move backward through the signs, so the next boundary is the start of
+            // the current sign. Sign n gives (n-1)*30 degrees, and n=1 wraps to 12 so the target
+            // is 360 rather than 0.
+            bool node = searchplanet == Enumeration.PlanetName.Rahu || searchplanet == Enumeration.PlanetName.Ketu;
+            if (node)//Decrement the rahu position one zodiac and calculate the next transit
             {
                 housenumber--;
                 if (housenumber == 0)
@@ -339,9 +340,9 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
 
             transit.TransitPoint = new LongitudeCalculations(housenumber);
             // Moves 1/216000 of a degree past the boundary the way the planet moves, backward for
-            // Rahu. This puts the point inside the sign being entered, so ToZodiacHouse reports
-            // that sign rather than the one being left.
-            transit.TransitPoint = transit.TransitPoint.Add((searchplanet == Enumeration.PlanetName.Rahu ? -1.0 : 1.0) / (60 * 60 * 60));
+            // the nodes. This puts the point inside the sign being entered, so ToZodiacHouse
+            // reports that sign rather than the one being left.
+            transit.TransitPoint = transit.TransitPoint.Add((node ? -1.0 : 1.0) / (60 * 60 * 60));
             TransitHouse = transit.TransitPoint.ToZodiacHouse();
             double foundUt = transit.StartSearch(searchplanet);
             TransitTime = Horo.UtToMoment(foundUt);

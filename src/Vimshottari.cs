@@ -178,7 +178,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             whole = (int)yr;
             frac = (yr) - whole;
 
-            bool rr = DateTime.IsLeapYear(_year);
+            bool rr = DateTime.IsLeapYear(whole);
             if (rr)
             {
                 r = frac * 366;
@@ -266,10 +266,10 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                 year++;
                 month -= 12;
             }
-            if (month == 2 && date > 27)
+            if (month == 2 && date > DateTime.DaysInMonth(year, 2))
             {
                 month++;
-                date -= 30;
+                date -= DateTime.DaysInMonth(year, 2);
             }
             else
                 switch (month)

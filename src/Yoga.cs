@@ -145,7 +145,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                         case Enumeration.NakshatraNames.PurvaAshadha:
                         case Enumeration.NakshatraNames.Shatabhishak:
                         case Enumeration.NakshatraNames.PurvaBhadrapada:
-                            return  "Siddha ";
+                            return "Siddha";
                         case Enumeration.NakshatraNames.UttaraPhalguni:
                         case Enumeration.NakshatraNames.Mula:
                         case Enumeration.NakshatraNames.UttaraAshadha:
@@ -196,7 +196,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                         case Enumeration.NakshatraNames.PurvaBhadrapada:
                         case Enumeration.NakshatraNames.UttaraBhadrapada:
                         case Enumeration.NakshatraNames.Revati:
-                            return "Siddha ";
+                            return "Siddha";
                     }
                     break;
                 case Enumeration.Weekday.Tuesday:
@@ -328,7 +328,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                         case Enumeration.NakshatraNames.PurvaBhadrapada:
                         case Enumeration.NakshatraNames.UttaraBhadrapada:
                         case Enumeration.NakshatraNames.Revati:
-                            return "Sidha";
+                            return "Siddha";
                         case Enumeration.NakshatraNames.Rohini:
                         case Enumeration.NakshatraNames.Pushya:
                         case Enumeration.NakshatraNames.Ashlesha:

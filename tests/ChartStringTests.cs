@@ -36,6 +36,10 @@ namespace Rennenia.Panchanga.Tests
             Assert.False(detail.CheckCombust(1));
             Assert.Contains("Me11", detail.GetMcDetails());
             Assert.Contains("Sa11", detail.GetMcDetails());
+
+            // 3 April 2024: Mercury, retrograde, 13.1 degrees ahead of the Sun, is past the
+            // retrograde orb of 12.
+            Assert.False(new MCDetail(Charts.Bangalore(2024, 4, 3, 12, 0, 0)).CheckCombust(3));
         }
     }
 }

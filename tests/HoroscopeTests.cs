@@ -53,6 +53,12 @@ namespace Rennenia.Panchanga.Tests
             Assert.Equal(Weekday.Tuesday, early.Weekday);
             Assert.Equal(Weekday.Monday, early.WeekdayAstrological);
             Assert.False(early.IsDayBirth());
+
+            // Sydney (UTC+10): the local sunrise at 06:39:27 falls on 14 May in UT.
+            Horoscope sydney = new Horoscope(new BirthInformation(new Moment(1990, 5, 15, 4, 0, 0),
+                new RenneniaTime(-33, -52, 0), new RenneniaTime(151, 13, 0), new RenneniaTime(10, 0, 0)));
+            Charts.Near(new DateTime(1990, 5, 15, 6, 39, 27), new DateTime(sydney.Sunrise), 2);
+            Assert.Equal(Weekday.Monday, sydney.WeekdayAstrological);
         }
 
         [Fact]
@@ -73,6 +79,22 @@ namespace Rennenia.Panchanga.Tests
             Assert.Equal(286.5348678, h.GetPosition(PlanetName.Rahu).LongitudeCalculations.LongitudeValue, 0.001);
             Assert.Equal(106.5348678, h.GetPosition(PlanetName.Ketu).LongitudeCalculations.LongitudeValue, 0.001);
             Assert.Equal(10, h.HouseNameList.Count);
+            Assert.Equal(286.5348678, h.HousePositionList[7].LongitudeValue, 0.001);
+
+            // The sunrise cache follows the new disc setting too (swetest -rise -hindu).
+            h.Settings.SunrisePosition = SunrisePositionType.TrueDiscCenter;
+            h.OnChanged();
+            Assert.Equal(2448026.5 + new TimeSpan(0, 28, 1).TotalDays, h.SunriseTimeUT, 0.00005);
+            Charts.Near(new DateTime(1990, 5, 15, 5, 58, 1), new DateTime(h.Sunrise), 2);
+        }
+
+        [Fact]
+        public void ReadsEphemerisFilesFromSwephEpheBesideTheLibrary()
+        {
+            // The test project puts Debian's asteroid file there; without it Ceres (body 17) has
+            // no ephemeris at all and the call fails.
+            Horoscope birth = Charts.Birth();
+            Assert.True(Sweph.swe_calc_ut(birth.UniversalTOBUTJD, 17, 0, new double[6]) >= 0);
         }
 
         [Fact]

@@ -89,6 +89,11 @@ namespace Rennenia.Panchanga.Tests
             // swetest -pt: the true node reaches 270 at 22:05:45 UT on 12 April 1991.
             Assert.Equal(ZodiacName.Sag, rahu.TransitHouse.ZodiacValue);
             Charts.Near(new DateTime(1991, 4, 13, 3, 35, 45), rahu.TransitTime.ToDateTime(), 60);
+
+            // Ketu, opposite, moves backward too: from Cancer into Gemini at the same moment.
+            PlanetTransit ketu = new PlanetTransit(h).GetNextPlanetTransitCurrent(PlanetName.Ketu)[0];
+            Assert.Equal(ZodiacName.Gem, ketu.TransitHouse.ZodiacValue);
+            Charts.Near(rahu.TransitTime.ToDateTime(), ketu.TransitTime.ToDateTime(), 1);
         }
 
         [Fact]
