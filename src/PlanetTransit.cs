@@ -376,7 +376,8 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             int housenumber = ZodiacHouse.ZodiacHouseNumber(num);
             // The nodes move backward, so the target is the start of the current sign; for
             // example, sign 5 gives 120 degrees.
-            if (searchplanet == Enumeration.PlanetName.Rahu || searchplanet == Enumeration.PlanetName.Ketu)//Decrement the rahu position one zodiac and calculate the next transit
+            bool node = searchplanet == Enumeration.PlanetName.Rahu || searchplanet == Enumeration.PlanetName.Ketu;
+            if (node)//Decrement the rahu position one zodiac and calculate the next transit
             {
                 housenumber--;
                 if (housenumber < 0) //Handle pisces Zodiac case
@@ -386,7 +387,6 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             transit.TransitPoint = new LongitudeCalculations(housenumber);
             // 1/216000 of a degree past the boundary the way the planet moves, backward for the
             // nodes, puts the point inside the sign being entered.
-            bool node = searchplanet == Enumeration.PlanetName.Rahu || searchplanet == Enumeration.PlanetName.Ketu;
             transit.TransitPoint = transit.TransitPoint.Add((node ? -1.0 : 1.0) / (60 * 60 * 60));
             TransitHouse = transit.TransitPoint.ToZodiacHouse();
             double foundUtjd = transit.StartSearch(searchplanet);
