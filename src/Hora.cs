@@ -40,12 +40,12 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             H = h;
         }
 
-        private Hora(Enumeration.PlanetName horaName, Enumeration.PlanetName NexthoraName,
+        private Hora(Enumeration.PlanetName horaName, Enumeration.PlanetName nextHoraName,
             Moment horaTime, Moment horaEndTime, Moment nextHoraEndTime)
         {
             HoraName = horaName;
             HoraStartTime = horaTime;
-            NextHoraName = NexthoraName;
+            NextHoraName = nextHoraName;
             HoraEndTime = horaEndTime;
             NextHoraEndTime = nextHoraEndTime;
         }
@@ -55,7 +55,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// </summary>
         public List<Hora> GetHora()
         {
-          List<Hora> Horas1 = new List<Hora>();
+          List<Hora> horaList = new List<Hora>();
             Horas = H.GetSunrisetCuspsNew(12);
 
             // The first hour belongs to the weekday's ruler, so its index here is the starting
@@ -74,10 +74,10 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                 HoraEndTime = Horas[i + 1];
                 // The last pass reads Horas[25], so the cusp array must hold at least 26 moments.
                 NextHoraEndTime = Horas[i + 2];
-                Horas1.Add(new Hora(HoraName, NextHoraName, HoraStartTime, HoraEndTime, NextHoraEndTime));
+                horaList.Add(new Hora(HoraName, NextHoraName, HoraStartTime, HoraEndTime, NextHoraEndTime));
             }
 
-            return Horas1;
+            return horaList;
         }
 
 

@@ -55,20 +55,20 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// <summary>
         /// add karana
         /// </summary>
-        /// <param name="Karana">Karana</param>
+        /// <param name="karana">Karana</param>
         /// <param name="transit">transit</param>
         /// <param name="timeToCheck">timeToCheck</param>
-        private PanchangaMomentInfo AddKarana(Karana Karana, Transit transit, double timeToCheck)
+        private PanchangaMomentInfo AddKarana(Karana karana, Transit transit, double timeToCheck)
         {
             // Each karana spans 6 degrees of Sun-Moon elongation, so the end of karana n is
             // searched at 6 * n degrees.
-            double position = 6 * (int)Karana.KaranaName;
+            double position = 6 * (int)karana.KaranaName;
 
             // The end is searched within one day after timeToCheck. A karana always ends well
             // inside that window, because it lasts about half a day.
             double universalTime = transit.LinearSearchBinary(timeToCheck, timeToCheck + 1, new LongitudeCalculations(position), transit.LongitudeOfTithiDir);
 
-            return new PanchangaMomentInfo(universalTime, (int)Karana.KaranaName);
+            return new PanchangaMomentInfo(universalTime, (int)karana.KaranaName);
         }
         /// <summary>
         /// Get Karana
@@ -76,31 +76,31 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         private void GetKarana()
         {
             Transit t = new Transit(Horo);
-            Karana kareana1 = t.LongitudeOfTithi(Horo.UniversalTOBUTJD).ToKarana();
+            Karana karana = t.LongitudeOfTithi(Horo.UniversalTOBUTJD).ToKarana();
             // The next two karanas follow in the numbered order, 60 wrapping to 1.
-            Karana kareana2 = new Karana((KaranaName)((int)kareana1.KaranaName % 60 + 1));
-            Karana kareana3 = new Karana((KaranaName)((int)kareana2.KaranaName % 60 + 1));
+            Karana nextKarana = new Karana((KaranaName)((int)karana.KaranaName % 60 + 1));
+            Karana nextToNextKarana = new Karana((KaranaName)((int)nextKarana.KaranaName % 60 + 1));
 
             // Each search starts at the previous end time, so the three end times come out in
             // order.
-            PanchangaMomentInfo karana = AddKarana(kareana1, t, Horo.UniversalTOBUTJD);
+            PanchangaMomentInfo karanaEndTime = AddKarana(karana, t, Horo.UniversalTOBUTJD);
             // Names are collapsed to their base form only after the search, because the search
             // needs the numbered value to find the angle.
-            KaranaName = this.ChnageKarana(kareana1.KaranaName);
-            KaranaEnd = Horo.UtToMoment(karana.UniversalTime);
-            PanchangaMomentInfo nextKarana = AddKarana(kareana2, t, karana.UniversalTime);
-            NextKaranaName = this.ChnageKarana(kareana2.KaranaName);
-            NextKaranaEnd = Horo.UtToMoment(nextKarana.UniversalTime);
-            PanchangaMomentInfo nextToNextKarana = AddKarana(kareana3, t, nextKarana.UniversalTime);
-            NextToNextKaranaName = this.ChnageKarana(kareana3.KaranaName);
-            NextToNextKaranaEnd = Horo.UtToMoment(nextToNextKarana.UniversalTime);
+            KaranaName = this.ToBaseKaranaName(karana.KaranaName);
+            KaranaEnd = Horo.UtToMoment(karanaEndTime.UniversalTime);
+            PanchangaMomentInfo nextKaranaEndTime = AddKarana(nextKarana, t, karanaEndTime.UniversalTime);
+            NextKaranaName = this.ToBaseKaranaName(nextKarana.KaranaName);
+            NextKaranaEnd = Horo.UtToMoment(nextKaranaEndTime.UniversalTime);
+            PanchangaMomentInfo nextToNextKaranaEndTime = AddKarana(nextToNextKarana, t, nextKaranaEndTime.UniversalTime);
+            NextToNextKaranaName = this.ToBaseKaranaName(nextToNextKarana.KaranaName);
+            NextToNextKaranaEnd = Horo.UtToMoment(nextToNextKaranaEndTime.UniversalTime);
         }
         /// <summary>
         /// get KaranaName
         /// </summary>
         /// <param name="kName">KaranaName</param>
         /// <returns>KaranaName</returns>
-        private KaranaName ChnageKarana(KaranaName kName)
+        private KaranaName ToBaseKaranaName(KaranaName kName)
         {
             // Folds the eight numbered repeats of each movable karana into a single name. Fixed
             // karanas pass through unchanged.

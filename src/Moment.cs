@@ -56,10 +56,9 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// <param name="horo">Horoscope</param>
         public Moment(double julianDayUniversalTime, Horoscope horo)
         {
-            double timeOfDay = 0; int yearsofDay = 0, monthOfDay = 0, daysOfMonth = 0;
+            double timeOfDay = 0; int year = 0, month = 0, day = 0;
             julianDayUniversalTime += horo.BirthInformations.TimeZone.TimeToDouble() / 24;
-            // The ref arguments receive year, month and day in that order, whatever their names.
-            Sweph.swe_revjul(julianDayUniversalTime, ref daysOfMonth, ref monthOfDay, ref yearsofDay, ref timeOfDay);
+            Sweph.swe_revjul(julianDayUniversalTime, ref year, ref month, ref day, ref timeOfDay);
             // Keeps the birth date and uses only the converted time of day, so a local time that
             // crosses midnight stays on the birth date.
             dt = new DateTime(horo.BirthInformations.BirthTime.Year, horo.BirthInformations.BirthTime.Month, horo.BirthInformations.BirthTime.Day);
@@ -97,9 +96,9 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// </summary>
         public static double ToUniversalTime(Horoscope horo)
         {
-            double julian_day = Sweph.swe_julday(horo.BirthInformations.BirthTime.Year, horo.BirthInformations.BirthTime.Month, horo.BirthInformations.BirthTime.Day, horo.BirthInformations.BirthTime.Time);
+            double julianDay = Sweph.swe_julday(horo.BirthInformations.BirthTime.Year, horo.BirthInformations.BirthTime.Month, horo.BirthInformations.BirthTime.Day, horo.BirthInformations.BirthTime.Time);
             // Converts local Julian day to UT by subtracting the timezone expressed in days.
-            return julian_day - horo.BirthInformations.TimeZone.TimeToDouble() / 24;
+            return julianDay - horo.BirthInformations.TimeZone.TimeToDouble() / 24;
         }
 
         /// <summary>

@@ -72,18 +72,18 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// Finds when the given yoga ends by searching forward from timeToCheck. The search window
         /// is timeToCheck to timeToCheck + 2, in the same universal-time units the chart supplies.
         /// </summary>
-        private PanchangaMomentInfo AddYoga(Yoga Yoga, Transit transit, double timeToCheck)
+        private PanchangaMomentInfo AddYoga(Yoga yoga, Transit transit, double timeToCheck)
         {
             // The target longitude is the enum value times 360/27 degrees, the span of one yoga.
             // For value 3 that is 40 degrees. The search looks for the moment the combined
             // sun-moon longitude reaches it.
-            double longit = ((int)Yoga.YogaName) * 13.333333333333334;
+            double longit = (int)yoga.YogaName * 13.333333333333334;
             double endTime = transit.LinearSearchBinary(timeToCheck, timeToCheck + 2,
                                                         new LongitudeCalculations(longit),
-                                                        new Transit.ReturnLon(transit.LongitudeOfSunMoonYogaDir));
+                                                        transit.LongitudeOfSunMoonYogaDir);
             // The returned info carries the end time together with the yoga's number, so a caller
             // can tell which yoga the time belongs to.
-            return new PanchangaMomentInfo(endTime, ((int)Yoga.YogaName));
+            return new PanchangaMomentInfo(endTime, (int)yoga.YogaName);
 
         }
 
@@ -94,28 +94,28 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         private void GetYoga()
         {
             Transit transit = new Transit(Horo);
-            Nakshatra nakshtra = new Nakshatra(Horo);
-            Yoga Yoga = transit.LongitudeOfSunMoonYoga(Horo.UniversalTOBUTJD).ToSunMoonYoga();
+            Nakshatra nakshatra = new Nakshatra(Horo);
+            Yoga yoga = transit.LongitudeOfSunMoonYoga(Horo.UniversalTOBUTJD).ToSunMoonYoga();
             // The next two yogas follow in the enum's order, 27 wrapping to 1.
-            Yoga nextYoga = new Yoga((Enumeration.YogaName)((int)Yoga.YogaName % 27 + 1));
+            Yoga nextYoga = new Yoga((Enumeration.YogaName)((int)yoga.YogaName % 27 + 1));
             Yoga nextToNextYoga = new Yoga((Enumeration.YogaName)((int)nextYoga.YogaName % 27 + 1));
 
             // The three searches are chained. Each starts from the end time found for the one
             // before, so they must run in this order.
-            PanchangaMomentInfo returntValue = AddYoga(Yoga, transit, Horo.UniversalTOBUTJD);
-            YogaName = Yoga.YogaName;
-            YogaEnd = Horo.UtToMoment(returntValue.UniversalTime);
+            PanchangaMomentInfo yogaEndTime = AddYoga(yoga, transit, Horo.UniversalTOBUTJD);
+            YogaName = yoga.YogaName;
+            YogaEnd = Horo.UtToMoment(yogaEndTime.UniversalTime);
 
-            PanchangaMomentInfo returntValue1 = AddYoga(nextYoga, transit, returntValue.UniversalTime);
+            PanchangaMomentInfo nextYogaEndTime = AddYoga(nextYoga, transit, yogaEndTime.UniversalTime);
             NextYogaName = nextYoga.YogaName;
-            NextYogaEnd = Horo.UtToMoment(returntValue1.UniversalTime);
+            NextYogaEnd = Horo.UtToMoment(nextYogaEndTime.UniversalTime);
 
-            PanchangaMomentInfo returntValue2 = AddYoga(nextToNextYoga, transit, returntValue1.UniversalTime);
+            PanchangaMomentInfo nextToNextYogaEndTime = AddYoga(nextToNextYoga, transit, nextYogaEndTime.UniversalTime);
             NextToNextYogaName = nextToNextYoga.YogaName;
-            NextToNextYogaEnd = Horo.UtToMoment(returntValue2.UniversalTime);
+            NextToNextYogaEnd = Horo.UtToMoment(nextToNextYogaEndTime.UniversalTime);
 
             // Combines the nakshatra at the chart time with the chart's weekday.
-            DinYoga = GetDinYoga(nakshtra.NakshatraName, Horo.Weekday);
+            DinYoga = GetDinYoga(nakshatra.NakshatraName, Horo.Weekday);
 
         }
 
@@ -123,12 +123,12 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// Looks up the day's combination in a fixed weekday-by-nakshatra table. Every result is
         /// one of three labels.
         /// </summary>
-        private string GetDinYoga(Enumeration.NakshatraNames nakshtra, Enumeration.Weekday weekDay)
+        private string GetDinYoga(Enumeration.NakshatraNames nakshatra, Enumeration.Weekday weekDay)
         {
             switch (weekDay)
             {
                 case Enumeration.Weekday.Sunday:
-                    switch (nakshtra)
+                    switch (nakshatra)
                     {
                         case Enumeration.NakshatraNames.Ashwini:
                         case Enumeration.NakshatraNames.Krittika:
@@ -165,7 +165,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                     // break and reaches the final return.
                     break;
                 case Enumeration.Weekday.Monday:
-                    switch (nakshtra)
+                    switch (nakshatra)
                     {
                         case Enumeration.NakshatraNames.Rohini:
                         case Enumeration.NakshatraNames.Punarvasu:
@@ -200,7 +200,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                     }
                     break;
                 case Enumeration.Weekday.Tuesday:
-                    switch (nakshtra)
+                    switch (nakshatra)
                     {
                         case Enumeration.NakshatraNames.Ashwini:
                         case Enumeration.NakshatraNames.Bharani:
@@ -235,7 +235,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                     }
                     break;
                 case Enumeration.Weekday.Wednesday:
-                    switch (nakshtra)
+                    switch (nakshatra)
                     {
                         case Enumeration.NakshatraNames.Ashwini:
                         case Enumeration.NakshatraNames.Hasta:
@@ -270,7 +270,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                     }
                     break;
                 case Enumeration.Weekday.Thursday:
-                    switch (nakshtra)
+                    switch (nakshatra)
                     {
                         case Enumeration.NakshatraNames.Ashwini:
                         case Enumeration.NakshatraNames.Punarvasu:
@@ -305,7 +305,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                     }
                     break;
                 case Enumeration.Weekday.Friday:
-                    switch (nakshtra)
+                    switch (nakshatra)
                     {
                         case Enumeration.NakshatraNames.Ashwini:
                         case Enumeration.NakshatraNames.PurvaPhalguni:
@@ -340,7 +340,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                     }
                     break;
                 case Enumeration.Weekday.Saturday:
-                    switch (nakshtra)
+                    switch (nakshatra)
                     {
                         case Enumeration.NakshatraNames.Ashwini:
                         case Enumeration.NakshatraNames.Bharani:
