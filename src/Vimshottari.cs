@@ -56,7 +56,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
 
             // The order of these steps matters. The period needs the lord, the balance needs the
             // period, and the dasha list reads the birth year, balance and sub lord.
-            _lordName = dLordName(_mlongit);
+            _lordName = DashaLordIndex(_mlongit);
             _lordPeriod = Periods[_lordName];
             // Birth as a decimal year. For example, 1 March 2001 is day 60, giving 2001 + 60/365 ≈
             // 2001.164.
@@ -151,14 +151,12 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         {
             int doy = _cal.GetDayOfYear(_dt);
             double addY;
-            bool r = DateTime.IsLeapYear(_year);
-            if (r)
+            if (DateTime.IsLeapYear(_year))
                 addY = doy / 366.0;
             else
                 addY = doy / 365.0;
 
-            double ddt = _year + addY;
-            return ddt;
+            return _year + addY;
         }
 
         /// <summary>
@@ -170,7 +168,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         {
             int whole;
             double frac;
-            int leap;
+            int day;
             double r;
             int mm;
             int[] monthLength = { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
@@ -178,8 +176,8 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             whole = (int)yr;
             frac = (yr) - whole;
 
-            bool rr = DateTime.IsLeapYear(whole);
-            if (rr)
+            bool leapYear = DateTime.IsLeapYear(whole);
+            if (leapYear)
             {
                 r = frac * 366;
             }
@@ -188,22 +186,22 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                 r = frac * 365;
             }
             if (r > (int)r)
-                leap = (int)r + 1;
+                day = (int)r + 1;
             else
-                leap = (int)r;
+                day = (int)r;
 
             for (mm = 0; mm < 12; mm++)
             {
                 int left = monthLength[mm];
-                if (rr == true && mm == 1)
+                if (leapYear && mm == 1)
                     left++;
-                if (leap <= left)
+                if (day <= left)
                     break;
-                leap -= left;
+                day -= left;
             }
             int month = mm + 1;
 
-            return DealWithDates(whole, month, leap);
+            return DealWithDates(whole, month, day);
         }
 
         /// <summary>
@@ -211,7 +209,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// and nakshatra 2 gives Su. A longitude no span covers leaves the loop at 27, which also
         /// yields Ke.
         /// </summary>
-        private int dLordName(double lon)
+        private int DashaLordIndex(double lon)
         {
 
             double nakName;
@@ -255,12 +253,8 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// Carries a day past its month's end into the next month, and days at or below zero become
         /// 1. The invariant-culture text looks like "07/02/2001 00:00:00".
         /// </summary>
-        private string DealWithDates(int yer, int monh, int dat)
+        private string DealWithDates(int year, int month, int date)
         {
-            int year = yer;
-            int month = monh;
-            int date = dat;
-
             if (month > 12)
             {
                 year++;
