@@ -22,7 +22,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         private readonly FluentDataProvider m_provider = new FluentDataProvider();
 
         /// <summary>
-        /// Opened by InilizeAstroEngineSession with the transit report and zodiac lord mappings.
+        /// Opened by InitializeAstroEngineSession with the transit report and zodiac lord mappings.
         /// </summary>
         private NHibernate.ISession m_astroEngineSession;
 
@@ -64,7 +64,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// </summary>
         public List<PlanetTransit> SortingList = new List<PlanetTransit>();
 
-        private void InilizeAstroEngineSession()
+        private void InitializeAstroEngineSession()
         {
             var s = new List<string> {
                 "TransitReportMap",
@@ -191,37 +191,35 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// Finds when the planet moves [forward flag TRUE] or moved [forward FALSE] to the transit point
         /// Note the found time can be in the future or in the past, that is moving forward or moving back to the transit point
         /// </summary>
-        /// <param name="searchBplanet"></param>
+        /// <param name="searchplanet"></param>
         /// <param name="universalTOBUTJD"></param>
         /// <param name="forward"></param>
         /// <param name="transitPoint"></param>
         /// <param name="foundLon"></param>
-        /// <param name="bForward"></param>
+        /// <param name="forwardStatus"></param>
         /// <returns></returns>
-        public double TransitSearch(Enumeration.PlanetName searchBplanet, double universalTOBUTJD, bool forward,
-            LongitudeCalculations transitPoint, LongitudeCalculations foundLon, ref bool bForward)
+        public double TransitSearch(Enumeration.PlanetName searchplanet, double universalTOBUTJD, bool forward,
+            LongitudeCalculations transitPoint, LongitudeCalculations foundLon, ref bool forwardStatus)
         {
             // The Lagna and the Moon always take the direct-motion search.
-            if (searchBplanet == Enumeration.PlanetName.Lagna || searchBplanet == Enumeration.PlanetName.Moon)
-                return TransitSearchDirect(searchBplanet, universalTOBUTJD, forward, transitPoint, foundLon, ref bForward,
+            if (searchplanet == Enumeration.PlanetName.Lagna || searchplanet == Enumeration.PlanetName.Moon)
+                return TransitSearchDirect(searchplanet, universalTOBUTJD, forward, transitPoint, foundLon, ref forwardStatus,
                     true);
             // DirectSpeed returns 0 for Rahu and Ketu, so their search starts at universalTOBUTJD
             // whatever forward is.
-            if (searchBplanet == Enumeration.PlanetName.Ketu || searchBplanet == Enumeration.PlanetName.Rahu)
+            if (searchplanet == Enumeration.PlanetName.Ketu || searchplanet == Enumeration.PlanetName.Rahu)
             {
                 forward = false;
-                return TransitSearchDirect(searchBplanet, universalTOBUTJD, forward, transitPoint, foundLon, ref bForward,
+                return TransitSearchDirect(searchplanet, universalTOBUTJD, forward, transitPoint, foundLon, ref forwardStatus,
                     false);
             }
 
             // Other planets can turn retrograde, so the closest crossing comes from
             // Retrogressions. The forward flag is not used on this path.
-            var uSearchUT = 0.0;
-
-            var planet = new Retrogression(Horo, searchBplanet);
-            var retro = new Retrogressions(Horo, searchBplanet);
-            uSearchUT = retro.FindClosestTransit(universalTOBUTJD, transitPoint);
-            foundLon.LongitudeValue = planet.GetLon(uSearchUT, ref bForward).LongitudeValue;
+            var planet = new Retrogression(Horo, searchplanet);
+            var retro = new Retrogressions(Horo, searchplanet);
+            var uSearchUT = retro.FindClosestTransit(universalTOBUTJD, transitPoint);
+            foundLon.LongitudeValue = planet.GetLon(uSearchUT, ref forwardStatus).LongitudeValue;
 
             return uSearchUT;
         }
@@ -239,19 +237,15 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             var birthdata = new BirthInformation(dt, Horo.BirthInformations.Latitude, Horo.BirthInformations.Longitude,
                 Horo.BirthInformations.TimeZone);
             Horo = new Horoscope(birthdata);
-            new Transit(Horo);
 
             Horo.OnChanged();
             PlanetPosition position = Horo.GetPosition(searchplanet);
 
-            string pos;
             string num = position.LongitudeCalculations.ToString();
 
             // Keeps the first three characters of the longitude text. String.Remove throws if the
             // text is not longer than three characters.
-            pos = num.Remove(3);
-
-            return pos;
+            return num.Remove(3);
         }
 
         ///<summary>
@@ -267,22 +261,21 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             // PlanetCode.
             var key = (int)Enum.Parse(typeof(Enumeration.Planets), planetname.Substring(0, 3));
             // The result has the shape T, the planet code, IN, the position, then FMOON.
-            string esseysame = "T" + Enum.Parse(typeof(Enumeration.PlanetCode), key.ToString()) + "IN" + planetPos + "FMOON";
-            return esseysame;
+            return "T" + Enum.Parse(typeof(Enumeration.PlanetCode), key.ToString()) + "IN" + planetPos + "FMOON";
         }
 
         /// <summary>
         ///  this method gives closest transit planet for given planet.
         /// </summary>
         /// <param name="searchplanet"></param>
-        ///<param name="HoroScope"></param>
+        ///<param name="horoscope"></param>
         /// <returns></returns>
-        public string FindCurrentPlanetCode(Enumeration.PlanetName searchplanet, Horoscope HoroScope)
+        public string FindCurrentPlanetCode(Enumeration.PlanetName searchplanet, Horoscope horoscope)
         {
-            InilizeAstroEngineSession();
+            InitializeAstroEngineSession();
             // This is the planet's sign right now; it also resets Horo to the current time.
             string s = GetCurrentPosition(searchplanet);
-            var chart = new ChartInformations(HoroScope, m_astroEngineSession);
+            var chart = new ChartInformations(horoscope, m_astroEngineSession);
             List<ChartInformations> pos = chart.GetChartPlanetaryPositions();
             // Needs at least two chart entries. The first three characters of entry 1's house
             // position are the lookup key.
@@ -411,7 +404,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             // CalculateNextPlanetTransit returns. ListTransit is rebuilt on every call.
             ListTransit = new List<PlanetTransit>();
 
-            InilizeAstroEngineSession();
+            InitializeAstroEngineSession();
             // Sno is the sign's position. The sign left is Sno - 1 cast to ZodiacName, so the
             // enum values must follow Sno numbering, and Sno 1 wraps to Pis; Rahu and Ketu move
             // backward and leave Sno + 1, with Sno 12 wrapping to Ari.
@@ -446,15 +439,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                 // The loop stops at the first crossing that CompareMoments(endmoment, ...)
                 // accepts. The sign entered there gets no entry.
                 transitList = CalculateNextPlanetTransit(searchplanet, transitList[0].TransitTime);
-                try
-                {
-                    time = Moment.CompareMoments(endmoment, transitList[0].TransitTime);
-                }
-                catch (Exception)
-                {
-
-                    throw;
-                }
+                time = Moment.CompareMoments(endmoment, transitList[0].TransitTime);
             }
             return ListTransit;
         }
@@ -474,7 +459,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
 
             // After this call, Horo holds a chart for the current time rather than for
             // startmoment.
-            string planetPos = GetCurrentPosition(searchplanet);
+            GetCurrentPosition(searchplanet);
 
             return transitlist;
         }
@@ -520,8 +505,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// <returns> Transit Zodiac House and Transit date</returns>
         private static PlanetTransit Transits(ZodiacHouse zodiacHouse, Moment moment)
         {
-            var planetTransit = new PlanetTransit(moment, zodiacHouse);
-            return (planetTransit);
+            return new PlanetTransit(moment, zodiacHouse);
         }
 
         /// <summary>
@@ -575,7 +559,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         private static PlanetTransit TransitData(Enumeration.PlanetName planetName, ZodiacHouse zodiacHouse,
             Moment moment)
         {
-            return (new PlanetTransit(planetName, zodiacHouse, moment));
+            return new PlanetTransit(planetName, zodiacHouse, moment);
         }
 
         ///<summary>
@@ -588,7 +572,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         private static PlanetTransit TransitDateTime(Enumeration.PlanetName planetName, ZodiacHouse zodiacHouse,
             Moment stmoment, Moment etmoment)
         {
-            return (new PlanetTransit(planetName, zodiacHouse, stmoment, etmoment));
+            return new PlanetTransit(planetName, zodiacHouse, stmoment, etmoment);
         }
     }
 }
