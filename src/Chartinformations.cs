@@ -78,9 +78,8 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                 // degree text is left for DegreeToDecimal.
                 position = position.Remove(0, 4);
                 var decimalDegree = BirthInformation.DegreeToDecimal(position);
-                var houseSign = sign;
 
-                IList<LordSubLord> lordSubLord = _provider.LahiriDb(decimalDegree, houseSign, m_session);
+                IList<LordSubLord> lordSubLord = _provider.LahiriDb(decimalDegree, sign, m_session);
 
                 // An empty lookup for any single planet aborts the whole chart rather than
                 // skipping that planet.

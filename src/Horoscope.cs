@@ -10,7 +10,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
     /// </summary>
     public class Horoscope
     {
-        #region Propeties
+        #region Properties
 
         /// <summary>
         /// Horoscope settings
@@ -242,8 +242,8 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             double sunrisetUTJD = 0;
             // These locals start from properties not yet set on first construction, so they are 0
             // here. The calls below overwrite them.
-            double nextUniversalTime = NextSunriseTime;
-            double nextUniversalTime2 = NextSunsetTime;
+            double nextSunRise = NextSunriseTime;
+            double nextSunSet = NextSunsetTime;
             double sunRise = SunriseTime;
             double sunSet = SunsetTime;
             if (!Sweph.CheckLockObtained())
@@ -259,7 +259,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             }
             // The next day is computed first. Its results are then copied to the Next* properties,
             // because the call writes into the same SunriseTimeUT and SunsetTimeUT fields.
-            PopulateSunrisetShadBala(localUTJD + 1, ref nextUniversalTime, ref nextUniversalTime2, ref sunrisetUTJD);
+            PopulateSunrisetShadBala(localUTJD + 1, ref nextSunRise, ref nextSunSet, ref sunrisetUTJD);
             this.NextsunriseTimeUT = this.SunriseTimeUT;
             this.NextsunsetTimeUT = this.SunsetTimeUT;
             this.NextSunriseTime = this.SunriseTime;
@@ -298,8 +298,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             {
                 epheflag = Sweph.SE_BIT_NO_REFRACTION | Sweph.SE_BIT_DISC_CENTER;
             }
-            double[] geopos = new double[3];
-            geopos = new double[3] { BirthInformations.Longitude.TimeToDouble(), BirthInformations.Latitude.TimeToDouble(), BirthInformations.Altitude };
+            double[] geopos = new double[3] { BirthInformations.Longitude.TimeToDouble(), BirthInformations.Latitude.TimeToDouble(), BirthInformations.Altitude };
             double[] returnStruct = new double[6];
             double sunrise = 0;
             int y = 0, m = 0, d = 0;

@@ -25,10 +25,8 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             // so both must follow the same planet order; more than 10 positions would overrun it.
             int[] navamsaSignsToNumber = GetNavamsaChart(_h);
             int[] karaka = KarakaOrder();
-            string mcDetailString=null;
-
             //// Printing Ascendant
-            mcDetailString = "Asa" + ConvertToString(((int)_h.HousePositionList[9].ToZodiacHouse().ZodiacValue))
+            string mcDetailString = "Asa" + ConvertToString(((int)_h.HousePositionList[9].ToZodiacHouse().ZodiacValue))
                 + _h.HousePositionList[9].DecimalToDegree() + ConvertToString(GetHousePosition(9))
                 + ConvertToString(((int)_h.HousePositionList[9].ToNakshatra()))
                 + navamsaSignsToNumber[9] + "000000000";
@@ -76,7 +74,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             }
 
             else
-                res = num.ToString(); ;
+                res = num.ToString();
 
             return res;
         }
@@ -106,20 +104,11 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// <returns>Array of Planets Navamsa Positions</returns>
         public int[] GetNavamsaChart( Horoscope h)
         {
-            DivisionHousePosition navamsaHousePosition = new DivisionHousePosition();
-
-
             int[] navamsaSignsToNumber = new int[10];
             int i = 0;
             foreach (PlanetPosition planetPosition in h.PositionList)
             {
-
-
-                Enumeration.ZodiacName navamsaZodiacSign;
-                navamsaHousePosition = planetPosition.ToDivisionPositionNavamsa();
-                navamsaZodiacSign = navamsaHousePosition.ZodiacHouse.ZodiacValue;
-
-                navamsaSignsToNumber[i] = (int)navamsaZodiacSign;
+                navamsaSignsToNumber[i] = (int)planetPosition.ToDivisionPositionNavamsa().ZodiacHouse.ZodiacValue;
                 i++;
             }
 
@@ -220,7 +209,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                 // Only indices 0 to 6 are checked; the index is cast to PlanetName, so list order
                 // and enum values must line up.
                 if (planetNumber > 6)
-                    return planetRetro = 0;
+                    return 0;
                 else if (_h.RetrogationPlanetList.Contains((Enumeration.PlanetName)planetNumber))
                 {
                     planetRetro = 1;

@@ -173,14 +173,11 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         {
             PlanetPosition pp;
             LongitudeCalculations planetLongitude;
-            Enumeration.PlanetName pplanetName;
             Enumeration.NakshatraNames planetNakshatra;
             int planetPada;
-            int housePositionListCount;
             // Of the six result values, only xx[0] (longitude) and xx[3] (daily speed in
             // longitude) are used.
-            double[] swe_planet_result = new double[6];
-            double[] xx = swe_planet_result;
+            double[] xx = new double[6];
 
             // The ephemeris call is bracketed by the lock on this horoscope so that calls sharing
             // the ephemeris state do not interleave.
@@ -190,22 +187,20 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
 
             pp = new PlanetPosition(horo, body, planetType, new LongitudeCalculations(xx[0]), xx[3]);
             planetLongitude = pp.LongitudeCalculations;
-            pplanetName = pp.PlanetPlanetName;
             planetNakshatra = pp.LongitudeCalculations.ToNakshatra();
             planetPada = pp.LongitudeCalculations.ToNakshatraPada();
 
             // Check retrograte status - speed should be -ve if in retrograte mode
-            if (xx[3] < 0 && pplanetName != Enumeration.PlanetName.Ketu && pplanetName != Enumeration.PlanetName.Rahu)
+            if (xx[3] < 0 && body != Enumeration.PlanetName.Ketu && body != Enumeration.PlanetName.Rahu)
             {
-                horo.RetrogationPlanetList.Add(pplanetName);
+                horo.RetrogationPlanetList.Add(body);
             }
 
-            housePositionListCount = horo.HouseNameList.Count;
             // Ketu is left out here and appended later from Rahu's opposite point. The limit of 10
             // keeps the lists to the Sun–Saturn, Rahu, Ketu, ascendant layout.
-            if (pplanetName != Enumeration.PlanetName.Ketu && housePositionListCount < 10)
+            if (body != Enumeration.PlanetName.Ketu && horo.HouseNameList.Count < 10)
             {
-                horo.HouseNameList.Add(pplanetName);
+                horo.HouseNameList.Add(body);
                 horo.HousePositionList.Add(planetLongitude);
                 horo.NakshatraList.Add(planetNakshatra);
                 horo.NakshatraPadaList.Add(planetPada);
@@ -336,7 +331,6 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// <returns></returns>
         public DivisionHousePosition ToDivisionPositionNavamsa()
         {
-            PartOfZodiacHouse(9);
             // decide on the higher and lower part of the house for a given sub-division
 
             DivisionHousePosition divisionHousePosition = ToRegularDivisionPosition(9);
@@ -393,12 +387,8 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// <returns></returns>
         private int PartOfZodiacHouse(int numOfPartOfZodiac)
         {
-            PlanetPosition planetPosition = this; 
-            
-            planetPosition.LongitudeCalculations.DecimalToDegree();
-            
             // position of the current sign within the given zodiac house
-            double offset = planetPosition.LongitudeCalculations.ToZodiacHouseOffset();
+            double offset = LongitudeCalculations.ToZodiacHouseOffset();
 
             // find which part of zodical house we are in for a given division type saptansa, navamsa, dasamsha
             int placement = (int)Math.Floor(offset / (30.0 / numOfPartOfZodiac)) + 1;
