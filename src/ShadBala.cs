@@ -111,48 +111,44 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// and 210) get extra aspect. Each planet's two ranges do not overlap, so at most one
         /// assignment applies.
         /// </summary>
-        private double FindViseshaDrishti(double d1, PlanetName paramPlanet)
+        private double FindViseshaDrishti(double angle, PlanetName planet)
         {
-            double d2 = d1;
-
             double num = 0;
 
-            PlanetName p1 = paramPlanet;
-
-            switch (p1)
+            switch (planet)
             {
                 case PlanetName.Saturn : 
-                    if (d2 >=30 && d2 < 60)
-                        num = (d2 - 30) * 1.5;
-                    else if (d2 >= 60 && d2 < 90)
-                        num = (90 - d2) * 1.5;
+                    if (angle >=30 && angle < 60)
+                        num = (angle - 30) * 1.5;
+                    else if (angle >= 60 && angle < 90)
+                        num = (90 - angle) * 1.5;
 
-                    if (d2 >= 240 && d2 < 270)
-                        num = (d2 - 240) * 1.5;
-                    else if (d2 >= 270 && d2 < 300)
-                        num = (300 - d2) * 1.5;
+                    if (angle >= 240 && angle < 270)
+                        num = (angle - 240) * 1.5;
+                    else if (angle >= 270 && angle < 300)
+                        num = (300 - angle) * 1.5;
                     break;
                 case PlanetName.Jupiter :
-                    if (d2 >=90 && d2 < 120)
-                        num = (d2 - 90);
-                    else if (d2 >= 120 && d2 < 150)
-                        num = (150 - d2);
+                    if (angle >=90 && angle < 120)
+                        num = (angle - 90);
+                    else if (angle >= 120 && angle < 150)
+                        num = (150 - angle);
 
-                    if (d2 >= 210 && d2 < 240)
-                        num = (d2 - 210);
-                    else if (d2 >= 240 && d2 < 270)
-                        num = (270 - d2);
+                    if (angle >= 210 && angle < 240)
+                        num = (angle - 210);
+                    else if (angle >= 240 && angle < 270)
+                        num = (270 - angle);
                     break;
                 case PlanetName.Mars :
-                    if (d2 >=60 && d2 < 90)
-                        num = (d2 - 60) / 2;
-                    else if (d2 >= 90 && d2 < 120)
-                        num = (120 - d2) / 2;
+                    if (angle >=60 && angle < 90)
+                        num = (angle - 60) / 2;
+                    else if (angle >= 90 && angle < 120)
+                        num = (120 - angle) / 2;
 
-                    if (d2 >= 180 && d2 < 210)
-                        num = (d2 - 180) / 2;
-                    else if (d2 >= 210 && d2 < 240)
-                        num = (240 - d2) / 2;
+                    if (angle >= 180 && angle < 210)
+                        num = (angle - 180) / 2;
+                    else if (angle >= 210 && angle < 240)
+                        num = (240 - angle) / 2;
                     break;
 
                 default:
@@ -187,10 +183,10 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         public Dictionary<PlanetName, double> CalcChestabala() {
             Dictionary<PlanetName, double> chestaBala = new Dictionary<PlanetName, double>();
 
-            double JD2000 = this._h.BirthInformations.BirthTime.Time + (5.066666666666666 - this._h.BirthInformations.TimeZone.TimeToDouble());
+            double adjustedBirthHour = this._h.BirthInformations.BirthTime.Time + (5.066666666666666 - this._h.BirthInformations.TimeZone.TimeToDouble());
             // time0 is whole days since the CalcEpoch base plus the adjusted birth hour as a
             // fraction of a day.
-            double time0 =  CalcEpoch() + JD2000 / 24.0;
+            double time0 =  CalcEpoch() + adjustedBirthHour / 24.0;
 
             double[] apsis = new double[7];
             double[] ucche =  new double[7];
@@ -257,16 +253,16 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
 
             for (int i = 0; i < 7; i++)
             {
-               double NathonnathaBala = this.NathonnathaBala((PlanetName) i);
-               double PakshaBala = this.PakshaBala((PlanetName)i);
-               double TribhagaBala = this.TribhaagaBala((PlanetName)i);
-               double Ayaana = this.CalcAbdaBala((PlanetName) i);
-               double Masa = this.CalcMasaBala((PlanetName) i);
-               double Vara = this.VaraBala((PlanetName) i);
-               double Hora = this.HoraBala((PlanetName) i);
+               double nathonnatha = this.NathonnathaBala((PlanetName) i);
+               double paksha = this.PakshaBala((PlanetName)i);
+               double tribhaga = this.TribhaagaBala((PlanetName)i);
+               double abda = this.CalcAbdaBala((PlanetName) i);
+               double masa = this.CalcMasaBala((PlanetName) i);
+               double vara = this.VaraBala((PlanetName) i);
+               double hora = this.HoraBala((PlanetName) i);
 
                // Maxima of the parts are 60, 120 (the Moon's Paksha), 60, 15, 30 and 45.
-               returnValue[i] = NathonnathaBala + PakshaBala + TribhagaBala + Ayaana + Masa + Vara;
+               returnValue[i] = nathonnatha + paksha + tribhaga + abda + masa + vara;
             }
 
             return returnValue;
@@ -562,7 +558,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             int seg = (int)krantiLat / 15;
             double rem = krantiLat % 15;
             double num1 = (P[seg + 1] - P[seg]) * rem / 15.0;
-            double num2 = (P[seg] + num1) * (double)direction;
+            double num2 = (P[seg] + num1) * direction;
 
             return num2;
         }
@@ -1008,20 +1004,20 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
 
                 PlanetName p = (PlanetName)i;
 
-                int[] tempFrinds = iFNPlanets[i];
+                int[] tempFriends = iFNPlanets[i];
                 int[] tempEnemies = iEnemyPlanets[i];
 
-                if (tempFrinds.Length > 0)
+                if (tempFriends.Length > 0)
                 {
-                    for (int j = 0; j < tempFrinds.Length; j++)
+                    for (int j = 0; j < tempFriends.Length; j++)
                     {
-                        int tempFriend = GetPermanentFNEstatus(p, (PlanetName)tempFrinds[j]);
+                        int tempFriend = GetPermanentFNEstatus(p, (PlanetName)tempFriends[j]);
 
                         if (tempFriend + 1 == 2) { panchadaVal = 3; }
                         else if (tempFriend + 1 == 1) { panchadaVal = 2; }
                         else if (tempFriend + 1 == 0) { panchadaVal = 1; }
 
-                        newPlanets.Add((PlanetName) tempFrinds[j], panchadaVal);
+                        newPlanets.Add((PlanetName) tempFriends[j], panchadaVal);
                     }
                 }
 
@@ -1095,17 +1091,17 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             {
                 // Signs are numbered 1 to 12, so counting n from sign s gives s + n - 1, wrapped
                 // by 12. The 4th from sign 11 is 14 - 12 = 2.
-                int tempFrind = baseHouse + (prayaTrekona[i] - 1);
-                if (tempFrind > 12)
+                int friendHouse = baseHouse + (prayaTrekona[i] - 1);
+                if (friendHouse > 12)
                 {
-                    tempFrind = tempFrind - 12;
+                    friendHouse = friendHouse - 12;
                 }
 
-                if (horoscopePosition.Contains(tempFrind))
+                if (horoscopePosition.Contains(friendHouse))
                 {
                     // Several planets may share a sign, so every index found in that sign is
                     // added.
-                    int[] listIndx = horoscopePosition.Select((b, k) => b.Equals(tempFrind) ? k : -1).Where(k => k != -1).ToArray();
+                    int[] listIndx = horoscopePosition.Select((b, k) => b.Equals(friendHouse) ? k : -1).Where(k => k != -1).ToArray();
                     listFrd.AddRange(listIndx);
                 }
 
@@ -1164,8 +1160,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
             int part = planetLong.PartOfZodiacHouse(2);
             int v1 = zhOdd % 2;
 
-            int v1_e = v1;
-            if (v1_e == 1)
+            if (v1 == 1)
             {
                 //Odd House;
                 if (part == 1)
@@ -1222,7 +1217,7 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
         /// order.
         /// </summary>
         public List<ZodiacHouse> GetNavamshaChart() {
-            DivisionHousePosition partialValue = new DivisionHousePosition();
+            DivisionHousePosition partialValue;
             List<ZodiacHouse> tempValue = new List<ZodiacHouse>(7);
             int i = 0;
             //Exclude Ketu
@@ -1232,7 +1227,6 @@ namespace Rennenia.BusinessLogic.Astrology.Panchanga
                     break;
 
                 partialValue = pp.ToDivisionPositionNavamsa();
-                PlanetName pname = pp.PlanetPlanetName;
                 ZodiacHouse newLocation = partialValue.ZodiacHouse;
                 tempValue.Add(newLocation);
 
